@@ -126,6 +126,10 @@ namespace OpcServerFrameworkImpl
         private int _CurrentCategoryId = 1;
         private SortedList<int, IAeCategory> _AeCategories = new SortedList<int, IAeCategory>();
         /// <summary>
+        /// Detector types keyed by Identifier. The error detector type (5001) is always present.
+        /// </summary>
+        private SortedList<int, IDetectorType> _DetectorTypes = new SortedList<int, IDetectorType>();
+        /// <summary>
         /// Flat map from qualified name to node or leaf, filled by PrepareNamespace. Index order is
         /// alphabetical by qualified name.
         /// </summary>
@@ -134,6 +138,8 @@ namespace OpcServerFrameworkImpl
         public OpcServerFrameworkBase()
         {
             _CmdItem = new CmdItem(this);
+            IDetectorType errorDetectorType = new ErrorDetectorType(GetErrorDetectorTypeName());
+            _DetectorTypes.Add(errorDetectorType.Identifier, errorDetectorType);
         }
 
         public ICmdItem CmdItem
@@ -263,6 +269,28 @@ namespace OpcServerFrameworkImpl
             return retval;
         }
 
+        public IDetectorType CreateNewDetectorType(int identifier, string name)
+        {
+            // An identifier already in use, 5001 included, makes SortedList.Add throw.
+            IDetectorType detectorType = new DetectorType(identifier, name);
+            _DetectorTypes.Add(identifier, detectorType);
+            return detectorType;
+        }
+
+        public IDetectorType GetDetectorType(string name)
+        {
+            IDetectorType retval = null;
+            foreach (IDetectorType detectorType in _DetectorTypes.Values)
+            {
+                if (detectorType.Name == name)
+                {
+                    retval = detectorType;
+                    break;
+                }
+            }
+            return retval;
+        }
+
         public ICombiItem FindItem(string qualifiedName)
         {
             ICombiItem retval = null;
@@ -320,6 +348,17 @@ namespace OpcServerFrameworkImpl
                 detectorType = leaf.DetectorType.Identifier;
                 level = leaf.Level;
             }
+        }
+
+        public int NbDetectorTypes
+        {
+            get { return _DetectorTypes.Count; }
+        }
+
+        public IDetectorType GetDetectorType(int index)
+        {
+            // Index is a position in id order, not an id.
+            return _DetectorTypes.Values[index];
         }
 
         public int NbAeCategories

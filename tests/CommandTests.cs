@@ -1,0 +1,44 @@
+using OpcServerFramework;
+
+using OpcServerFrameworkImpl;
+
+using Xunit;
+
+namespace OpcServerFrameworkImpl.Tests
+{
+    public class CommandTests
+    {
+        private const string _Command = @"<nsPV:Command xmlns:nsPV=""file:///S3K/Proxyverwalter"" Address=""{0}"" Name=""Reset"">"
+                                        + @"<nsPV:Parameters><nsPV:Parameter Name=""Address"">Floor1.Det1</nsPV:Parameter>"
+                                        + @"<nsPV:Parameter Name=""Delay"">5</nsPV:Parameter></nsPV:Parameters></nsPV:Command>";
+
+        [Fact]
+        public void CommandItemHandsTheCommandToTheImplementation()
+        {
+            OpcServerFrameworkBase framework = TestHost.Start();
+            framework.PrepareNamespace();
+
+            framework.CmdItem.Write(string.Format(_Command, "Floor1.Det1"));
+
+            ICommand command = Assert.IsAssignableFrom<ICommand>(framework.FindItem("Floor1.Det1").Tag);
+            Assert.Equal("Reset", command.Name);
+            Assert.Equal("Reset detector", command.DisplayName);
+            Assert.Equal(2, command.NbParameters);
+            Assert.Equal("Floor1.Det1", command.GetParameterValue("Address").Value);
+            ICommandParameterValue delay = command.GetParameterValue("Delay");
+            Assert.Equal("5", delay.Value);
+            Assert.Equal(CommandParameterType.parameterType_Int, delay.ParameterType);
+        }
+
+        [Fact]
+        public void UnknownAddressDoesNotReachTheImplementation()
+        {
+            OpcServerFrameworkBase framework = TestHost.Start();
+            framework.PrepareNamespace();
+
+            framework.CmdItem.Write(string.Format(_Command, "Floor1.Det9"));
+
+            Assert.Null(framework.FindItem("Floor1.Det1").Tag);
+        }
+    }
+}
