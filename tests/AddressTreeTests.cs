@@ -59,7 +59,7 @@ namespace OpcServerFrameworkImpl.Tests
         {
             ICombiNode floor = TestHost.Start().CombiNode.GetNode("Floor1");
 
-            Assert.Throws<ArgumentException>(() => floor.CreateNewLeaf(null, name, Hierarchy.Sensor));
+            Assert.Throws<ArgumentException>(delegate { floor.CreateNewLeaf(null, name, Hierarchy.Sensor); });
         }
     }
 }

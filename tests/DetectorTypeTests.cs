@@ -34,7 +34,7 @@ namespace OpcServerFrameworkImpl.Tests
         {
             IDetectorType detector = TestHost.Start().GetDetectorType("Detector");
 
-            Assert.Throws<ArgumentException>(() => detector.CreateNewCommand("Reset", "Again", "Again"));
+            Assert.Throws<ArgumentException>(delegate { detector.CreateNewCommand("Reset", "Again", "Again"); });
         }
     }
 }
