@@ -1,7 +1,5 @@
 // The implementation a user of the library writes: the host finds this subclass in the
 // example's own DLL beside the library and drives it.
-using System;
-
 using OpcServerFramework;
 
 using OpcServerFrameworkImpl;

@@ -2,8 +2,6 @@ using System;
 
 using OpcServerFramework;
 
-using OpcServerFrameworkImpl;
-
 using Xunit;
 
 namespace OpcServerFrameworkImpl.Tests

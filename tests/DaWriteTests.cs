@@ -1,5 +1,3 @@
-using OpcServerFrameworkImpl;
-
 using Xunit;
 
 namespace OpcServerFrameworkImpl.Tests

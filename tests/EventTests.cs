@@ -1,7 +1,5 @@
 using OpcServerFramework;
 
-using OpcServerFrameworkImpl;
-
 using Xunit;
 
 namespace OpcServerFrameworkImpl.Tests

@@ -1,7 +1,5 @@
 using OpcServerFramework;
 
-using OpcServerFrameworkImpl;
-
 using Xunit;
 
 // The handlers and the found implementation are static, so no two tests run at once.

@@ -1,7 +1,5 @@
 using OpcServerFramework;
 
-using OpcServerFrameworkImpl;
-
 namespace OpcServerFrameworkImpl.Tests
 {
     /// <summary>
