@@ -6,9 +6,9 @@ namespace OpcServerFrameworkImpl.Tests
 {
     public class CommandTests
     {
-        private const string _Command = @"<nsPV:Command xmlns:nsPV=""file:///S3K/Proxyverwalter"" Address=""{0}"" Name=""Reset"">"
+        private const string _Command = @"<nsPV:Command xmlns:nsPV=""file:///S3K/Proxyverwalter"" Address=""{0}"" Name=""{1}"">"
                                         + @"<nsPV:Parameters><nsPV:Parameter Name=""Address"">Floor1.Det1</nsPV:Parameter>"
-                                        + @"<nsPV:Parameter Name=""Delay"">5</nsPV:Parameter></nsPV:Parameters></nsPV:Command>";
+                                        + @"<nsPV:Parameter Name=""{2}"">5</nsPV:Parameter></nsPV:Parameters></nsPV:Command>";
 
         [Fact]
         public void CommandItemHandsTheCommandToTheImplementation()
@@ -16,7 +16,7 @@ namespace OpcServerFrameworkImpl.Tests
             OpcServerFrameworkBase framework = TestHost.Start();
             framework.PrepareNamespace();
 
-            framework.CmdItem.Write(string.Format(_Command, "Floor1.Det1"));
+            framework.CmdItem.Write(string.Format(_Command, "Floor1.Det1", "Reset", "Delay"));
 
             ICommand command = Assert.IsAssignableFrom<ICommand>(framework.FindItem("Floor1.Det1").Tag);
             Assert.Equal("Reset", command.Name);
@@ -28,13 +28,16 @@ namespace OpcServerFrameworkImpl.Tests
             Assert.Equal(CommandParameterType.parameterType_Int, delay.ParameterType);
         }
 
-        [Fact]
-        public void UnknownAddressDoesNotReachTheImplementation()
+        [Theory]
+        [InlineData("Floor1.Det9", "Reset", "Delay")]
+        [InlineData("Floor1.Det1", "Clean", "Delay")]
+        [InlineData("Floor1.Det1", "Reset", "Speed")]
+        public void UnknownAddressCommandOrParameterDoesNotReachTheImplementation(string address, string name, string parameterName)
         {
             OpcServerFrameworkBase framework = TestHost.Start();
             framework.PrepareNamespace();
 
-            framework.CmdItem.Write(string.Format(_Command, "Floor1.Det9"));
+            framework.CmdItem.Write(string.Format(_Command, address, name, parameterName));
 
             Assert.Null(framework.FindItem("Floor1.Det1").Tag);
         }
