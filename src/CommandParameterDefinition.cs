@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Security;
 
 using OpcServerFramework;
 
@@ -105,8 +106,8 @@ namespace OpcServerFrameworkImpl
             // parameterType_Int gives "Int", and a name shorter than that prefix makes Substring
             // throw. The default value is followed by an empty macro element.
             xml += string.Format(@"<nsPV:Parameter Name=""{0}"" Anzeigename=""{1}"" Description=""{2}""{3} ValueType=""{4}"">" +
-                                   "{5}<{6}/>", Name, DisplayName, Description, range, ParameterType.ToString().Substring("parameterType_".Length),
-                                  _DefaultValue,  _BisMacro);
+                                   "{5}<{6}/>", SecurityElement.Escape(Name), SecurityElement.Escape(DisplayName), SecurityElement.Escape(Description), range, ParameterType.ToString().Substring("parameterType_".Length),
+                                  SecurityElement.Escape(_DefaultValue),  _BisMacro);
             xml += "</nsPV:Parameter>";
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 
 using OpcServerFramework;
 
@@ -39,11 +40,11 @@ namespace OpcServerFrameworkImpl
             {
                 range += string.Format(@" MaxRange=""{0}""", MaxRange);
             }
-            // The value is written as element text without escaping. ValueType drops the
+            // The value is written as XML-escaped element text. ValueType drops the
             // "parameterType_" prefix as in the definition.
             xml += string.Format(@"<nsPV:Parameter Name=""{0}"" Anzeigename=""{1}"" Description=""{2}""{3} ValueType=""{4}"">" +
-                                  "{5}", Name, DisplayName, Description, range, ParameterType.ToString().Substring("parameterType_".Length),
-                                 _Value);
+                                  "{5}", SecurityElement.Escape(Name), SecurityElement.Escape(DisplayName), SecurityElement.Escape(Description), range, ParameterType.ToString().Substring("parameterType_".Length),
+                                 SecurityElement.Escape(_Value));
             xml += "</nsPV:Parameter>";
         }
     }

@@ -164,22 +164,21 @@ namespace OpcServerFrameworkImpl
                     Assembly assembly = Assembly.LoadFile(assemblyInfo.FullName);
 
                     Type[] exportedTypes = assembly.GetExportedTypes();
-                    // This is reset for each assembly, so the check against a second type in the
-                    // same assembly never sees true: the first match sets retval and the loop
-                    // breaks at once.
+                    // This is reset for each assembly, so a second type in the same assembly is
+                    // told apart from a type in a further assembly.
                     bool isFirst = false;
 
                     foreach (Type exportedType in exportedTypes)
                     {
-                        if (exportedType.IsSubclassOf(typeof(OpcServerFrameworkBase)))
+                        if (exportedType.IsSubclassOf(typeof(OpcServerFrameworkBase)) && !exportedType.IsAbstract)
                         {
                             ConstructorInfo[] info = exportedType.GetConstructors();
                             // Invokes the first public constructor with no arguments, so that
                             // constructor must take no parameters. The base constructor creates
                             // the CmdItem.
-                            _OpcServerFrameworkImplementation = info[0].Invoke(null) as OpcServerFrameworkBase;
+                            OpcServerFrameworkBase implementation = info[0].Invoke(null) as OpcServerFrameworkBase;
 
-                            if (_OpcServerFrameworkImplementation == null)
+                            if (implementation == null)
                             {
                                 // A null result only leaves this assembly's type loop. The scan
                                 // continues with the next DLL.
@@ -194,10 +193,10 @@ namespace OpcServerFrameworkImpl
                                 if (retval == false)
                                 {
                                     retval = true;
-                                    // The break only leaves this assembly's type loop. Later DLLs
-                                    // are still loaded and scanned, and a match there replaces the
-                                    // stored instance.
-                                    break;
+                                    // Only the first instance is kept. The scan goes on through
+                                    // this assembly's types and the later DLLs to find a further one.
+                                    _OpcServerFrameworkImplementation = implementation;
+                                    continue;
                                 }
 
                                 BisLogger.Instance.WriteError("Several assemblies contain a type redefining the abstract class  'OpcServerFrameworkBase' ");
@@ -205,7 +204,7 @@ namespace OpcServerFrameworkImpl
                             }
 
                             BisLogger.Instance.WriteError("The Assembly '{0}' contains a further type '{1}' redefining the abstract class  'OpcServerFrameworkBase'",
-                                                          exportedType.ToString(), currentAssemblyInfo.DirectoryName);
+                                                          assemblyInfo.FullName, exportedType.ToString());
                             return false;
                         }
                     }

@@ -28,6 +28,18 @@ namespace OpcServerFrameworkImpl.Tests
             Assert.Equal(CommandParameterType.parameterType_Int, delay.ParameterType);
         }
 
+        [Fact]
+        public void ReceivedValueWithMarkupCharactersStaysText()
+        {
+            OpcServerFrameworkBase framework = TestHost.Start();
+            framework.PrepareNamespace();
+
+            framework.CmdItem.Write(string.Format(_Command, "Floor1.Det1", "Reset", "Delay").Replace(">5<", ">5 &amp; &lt;6<"));
+
+            ICommand command = (ICommand)framework.FindItem("Floor1.Det1").Tag;
+            Assert.Contains(@"ValueType=""Int"">5 &amp; &lt;6</nsPV:Parameter>", command.ToString());
+        }
+
         [Theory]
         [InlineData("Floor1.Det9", "Reset", "Delay")]
         [InlineData("Floor1.Det1", "Clean", "Delay")]

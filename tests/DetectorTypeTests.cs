@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Xml.Linq;
 
 using OpcServerFramework;
 
@@ -25,6 +27,20 @@ namespace OpcServerFrameworkImpl.Tests
                          + @"</nsPV:Parameters></nsPV:Command></nsPV:Commands>",
                          framework.GetDetectorType(0).XmlValue);
             Assert.Equal(@"<nsPV:Commands PredefinedType=""Error"" xmlns:nsPV=""file:///S3K/Proxyverwalter""/>", framework.GetDetectorType(1).XmlValue);
+        }
+
+        [Fact]
+        public void MarkupCharactersInCommandTextStayText()
+        {
+            IDetectorType valve = TestHost.Start().CreateNewDetectorType(2, "Valve");
+            ICommand open = valve.CreateNewCommand("Open", "Open & hold", @"Opens ""<all>""");
+            open.CreateNewParameter("Speed", "Speed & force", "Percent, < 100", CommandParameterType.parameterType_Int);
+
+            XElement command = XElement.Parse(valve.XmlValue).Elements().Single();
+            Assert.Equal(@"Opens ""<all>""", command.Attribute("Description").Value);
+            XElement speed = command.Elements().Single().Elements().Single();
+            Assert.Equal("Speed & force", speed.Attribute("Anzeigename").Value);
+            Assert.Equal("Percent, < 100", speed.Attribute("Description").Value);
         }
 
         [Fact]

@@ -6,7 +6,7 @@ namespace OpcServerFrameworkImpl.Tests
     /// The implementation a user of the library writes, found by the scan in the test output folder.
     /// It keeps each command it receives in the leaf's Tag.
     /// </summary>
-    public class TestImplementation : OpcServerFrameworkBase, IOpcServerFrameworkDefinitions
+    public class TestImplementation : AbstractTestImplementation, IOpcServerFrameworkDefinitions
     {
         public string ProgId
         {
