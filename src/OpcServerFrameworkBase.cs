@@ -166,7 +166,7 @@ namespace OpcServerFrameworkImpl
                     Type[] exportedTypes = assembly.GetExportedTypes();
                     // This is reset for each assembly, so a second type in the same assembly is
                     // told apart from a type in a further assembly.
-                    bool isFirst = false;
+                    bool foundInAssembly = false;
 
                     foreach (Type exportedType in exportedTypes)
                     {
@@ -185,11 +185,11 @@ namespace OpcServerFrameworkImpl
                                 break;
                             }
 
-                            if (! isFirst)
+                            if (! foundInAssembly)
                             {
                                 BisLogger.Instance.WriteNormal("Opc Server implementation found (the type '{0}' redefines the abstract class  'OpcServerFrameworkBase') '{1}' ",
                                                                exportedType.ToString(), assemblyInfo.FullName);
-                                isFirst = true;
+                                foundInAssembly = true;
                                 if (retval == false)
                                 {
                                     retval = true;
