@@ -138,10 +138,9 @@ namespace OpcServerFrameworkImpl
         /// </summary>
         public ICombiLeaf GetLeaf(int index)
         {
-            object element = _Leaves.Keys[index];
-            if (element != null)
+            string name = _Leaves.Keys[index];
+            if (name != null)
             {
-                string name = element as string;
                 return _Leaves[name];
             }
             return null;
@@ -149,10 +148,9 @@ namespace OpcServerFrameworkImpl
 
         public ICombiNode GetNode(int index)
         {
-            object element = _Nodes.Keys[index];
-            if (element != null)
+            string name = _Nodes.Keys[index];
+            if (name != null)
             {
-                string name = element as string;
                 return _Nodes[name];
             }
             return null;          

@@ -298,8 +298,7 @@ namespace OpcServerFrameworkImpl
             // returns null.
             if (qualifiedName != null && _Space.Keys.Contains(qualifiedName))
             {
-                object item = _Space[qualifiedName];
-                return item as ICombiItem;
+                return _Space[qualifiedName] as ICombiItem;
             }
             return retval;
         }
