@@ -343,7 +343,6 @@ namespace OpcServerFrameworkImpl
                 urlTargetDevice = leaf.UrlTargetDevice;              
                 detectorType = leaf.DetectorType.Identifier;
                 hierarchy = leaf.Hierarchy;
-                detectorType = leaf.DetectorType.Identifier;
                 level = leaf.Level;
             }
         }
